@@ -136,8 +136,8 @@ public class gameWin : MonoBehaviour
 		levelcomplete=true;
 		// The level after the one just played is unlocked.
 		nextlevel=JControlledCar.currentlevel;unlocklevel=nextlevel;unlocklevel++;
-		// Adds levelscore to the saved running total. levelscore is static, so it still holds the
-		// value set before this scene loaded. showRating is not called here.
+		// showRating sets levelscore from the time taken, so it runs before the score is added.
+		showRating();
 		PlayerPrefs.SetInt (gameEnum.Score,PlayerPrefs.GetInt (gameEnum.Score)+levelscore);
 			// Only raises the unlocked count, so replaying an earlier level never lowers it.
 			if (unlocklevel>PlayerPrefs.GetInt (gameEnum.LevelsUnlocked)) {
@@ -204,7 +204,8 @@ public class gameWin : MonoBehaviour
 		achiev.transform.position=_initachpos;
 		achiev.pixelInset = new Rect(0f,0f,Screen.width/12, Screen.width/14);
 		
-		
+		google=GameObject.Find("google").guiTexture;
+		google.transform.position=_initgpos;
 	
 		
 		star1=GameObject.Find("1star").guiTexture;
@@ -238,8 +239,7 @@ public class gameWin : MonoBehaviour
 		iTween.MoveTo(rateUs.gameObject, iTween.Hash("x",_ratepos.x,"y", _ratepos.y,"z",_ratepos.z,  "time", 0.5f,"delay",1f,"easetype", "easeOutQuint"));
 
 		
-		// Only one star set is animated. In Start all three flags are still false unless
-		// showRating has run first.
+		// Only the star set that showRating chose is animated.
 		if(draw1Stars)
 			iTween.MoveTo(star1.gameObject, iTween.Hash("y",_star1pos.y,  "time", 0.5f,"delay", 1f,"easetype", "easeOutQuint"));
 		else if(draw2Stars)
@@ -296,8 +296,8 @@ public class gameWin : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets one star flag and levelscore from the absolute elapsed time. Exactly 30 or 120 seconds
-	/// matches no branch, leaving the flags and levelscore as they were.
+	/// Sets one star flag and levelscore from the absolute elapsed time; 30 and 120 seconds give 2
+	/// stars.
 	/// </summary>
 	void showRating()
 	{
@@ -306,7 +306,7 @@ public class gameWin : MonoBehaviour
 		print("time"+_totalSecs);
 		// For example, 45 seconds gives 2 stars and 200 points, 150 seconds gives 1 star and 100,
 		// and 20 seconds gives 3 stars and 500.
-		if(_totalSecs>30 && _totalSecs<120)
+		if(_totalSecs>=30 && _totalSecs<=120)
 		{
 			draw2Stars=true;
 			levelscore=200;

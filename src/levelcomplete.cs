@@ -321,7 +321,7 @@ public class Levelcomplete : MonoBehaviour {
 		// Bands are under 30 seconds for Gold (500 + 500), 30 to 120 for Silver (200 + 200), and
 		// over 120 for Bronze (100 + 100). Only one draw flag is set, and Start reads it to choose
 		// the medal to show.
-		if(_totalSecs > 30 && _totalSecs <120 )		
+		if(_totalSecs >= 30 && _totalSecs <= 120 )		
 		{
 			draw2Stars = true;
 			levelscore = 200;

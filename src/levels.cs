@@ -8,13 +8,13 @@ public class levels:MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Defaults to 0 and is not assigned here, so only level 1 passes its check.
+	/// The unlocked count that the result screens save, read when the picker starts.
 	/// </summary>
 	int levelcompletecheck1;
 	// Use this for initialization
 
 	void Start () {
-       
+		levelcompletecheck1 = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
 		
 	}
 

@@ -166,7 +166,7 @@ public class menu : MonoBehaviour {
 		}
 	void Update () {
 
-		 // Button rects are tested only when the click's ray hits a collider within 100 units.
+		 // Button rects are tested on every click; the ray only picks the 3D start object.
 		 if(Input.GetMouseButtonDown(0)) {
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			 if(Physics.Raycast(ray,out hit,100)) {
@@ -176,10 +176,10 @@ public class menu : MonoBehaviour {
 		 	{
 		 		Application.LoadLevel("controlspage");
 		 	}
-
-			MovementControl(Input.mousePosition);
 		 
 		 }
+
+			MovementControl(Input.mousePosition);
         
         }
 
