@@ -1,0 +1,59 @@
+// Test helpers: each test starts from cleared saves and a fresh scene, then gives the host's
+// commands, as a player would type them.
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+	public static List<string> Start (string scene, params string[] commands)
+	{
+		Engine.Reset();
+		mute.mute1 = false;
+		Host.Run("load " + scene);
+		return Do(commands);
+	}
+
+	// Runs the commands; no script may throw meanwhile.
+	public static List<string> Do (params string[] commands)
+	{
+		List<string> lines = Host.Run(commands);
+		Assert.DoesNotContain(lines, l => l.StartsWith("exception"));
+		return lines;
+	}
+
+	// Lifts the first load and puts each load present on the truck, then taps the start button.
+	public static void Level (string scene)
+	{
+		Start(scene, "wait 0.1", "press Cube1", "drag 300 400", "release");
+		for (int i = 1; GameObject.Find("Cube" + i) != null; i++)
+			Do("trigger truck3(Clone) Cube" + i);
+		Do("click 1100 40", "wait 0.1");
+	}
+
+	// A swipe down on the gear lever.
+	public static void Reverse ()
+	{
+		Rect lever = Find("gearlever").guiTexture.GetScreenRect();
+		Do("press gearlever", "drag " + (int)lever.x + " " + ((int)lever.y - 50), "release");
+	}
+
+	public static GameObject Find (string name)
+	{
+		return Scenes.Named(name);
+	}
+
+	public static JControlledCar Truck { get { return GameObject.Find("truck3(Clone)").GetComponent<JControlledCar>(); } }
+
+	public static WheelCollider Wheel (string name)
+	{
+		return Scenes.Named("wheel" + name).GetComponent<WheelCollider>();
+	}
+
+	public static bool Drawn (string text)
+	{
+		return Engine.drawn.Exists(d => d.EndsWith(" " + text));
+	}
+}
