@@ -155,7 +155,7 @@ public class settingsnew : MonoBehaviour {
 	
 	void MovementControl(Vector2 position) {
 		if(home.GetScreenRect().Contains(position)) {
-
+			Application.LoadLevel("Menu");
 		}
 		
 		

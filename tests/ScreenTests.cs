@@ -29,6 +29,8 @@ public class ScreenTests
 		Play.Do("tap mute");
 		Assert.Equal(1, AudioListener.volume);
 		Assert.False(mute.mute1);
+		Play.Do("tap home");
+		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
 	[Fact]
