@@ -32,11 +32,8 @@ public static class Scenes
 			guis("BG completetext title home facebook innerbox lvltext leveltext lBorad google Achievements Noads trucks levels lock1 lock2 lock3");
 			for (int i = 1; i <= 3; i++)
 				solid("buy" + i, null, new Vector3(-4 + 4 * i, 0, 10), typeof(OnbtnClick));
-			add("IntegerInApps", null, typeof(IntegerInApps)).GetComponent<IntegerInApps>().allSkus = new string[] {
-				"com.norvatec.wartrucksimulator.noads",
-				"com.norvatec.wartrucksimulator.unlockalltrucks",
-				"com.norvatec.wartrucksimulator.unlockalltrucksandlevels"
-			};
+			// Product ids of the example's own, naming no product or maker.
+			add("IntegerInApps", null, typeof(IntegerInApps)).GetComponent<IntegerInApps>().allSkus = new string[] { "noads", "unlockalltrucks", "unlockalltrucksandlevels" };
 		};
 		table["levels"] = () => camera(typeof(levels));
 		table["Loading"] = () => camera(typeof(Loading));

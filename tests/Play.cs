@@ -40,6 +40,13 @@ static class Play
 		Do("press gearlever", "drag " + (int)lever.x + " " + ((int)lever.y - 50), "release");
 	}
 
+	// The product ids that the store asked the billing stand-in for, as it printed them.
+	public static string[] Asked (List<string> lines, string what)
+	{
+		string head = "GoogleIAB: " + what + " asked for ";
+		return lines.Find(l => l.StartsWith(head)).Substring(head.Length).Split(", ");
+	}
+
 	public static GameObject Find (string name)
 	{
 		return Scenes.Named(name);

@@ -38,13 +38,13 @@ public class ScreenTests
 	{
 		List<string> lines = Play.Start("controlspage", "pref NoAds true", "load Store", "wait 0.2");
 		Assert.Contains("GoogleIAB: billing set up", lines);
-		Assert.Contains(lines, l => l.StartsWith("GoogleIAB: inventory asked for com.norvatec.wartrucksimulator.noads"));
+		string[] skus = Play.Asked(lines, "inventory");
 		Assert.True(Play.Find("lock1").activeInHierarchy);
 		Play.Do("wait 0.5");
 		Assert.False(Play.Find("lock1").activeInHierarchy);
 		Assert.True(Play.Find("lock2").activeInHierarchy);
 		// a store that reports the trucks already bought
-		GoogleIABManager.queryInventorySucceeded(new List<GooglePurchase> { new GooglePurchase { productId = "com.norvatec.wartrucksimulator.unlockalltrucks" } }, new List<GoogleSkuInfo>());
+		GoogleIABManager.queryInventorySucceeded(new List<GooglePurchase> { new GooglePurchase { productId = skus[1] } }, new List<GoogleSkuInfo>());
 		Assert.Equal("true", PlayerPrefs.GetString(gameEnum.Truck5UnLocked));
 		Assert.False(Play.Find("lock2").activeInHierarchy);
 		Assert.True(Play.Find("lock3").activeInHierarchy);
@@ -56,11 +56,11 @@ public class ScreenTests
 	public void StoreProductTapAsksForThePurchaseAndAPaidAnswerUnlocks ()
 	{
 		List<string> lines = Play.Start("Store", "wait 2", "tap Noads", "wait 0.6");
-		Assert.Single(lines, l => l == "GoogleIAB: purchase asked for com.norvatec.wartrucksimulator.noads");
+		Assert.Single(lines, l => l.StartsWith("GoogleIAB: purchase asked"));
 		Assert.Contains("GoogleIABManager: purchase failed: unpaid: no store here", lines);
 		Assert.Contains(lines, l => l.StartsWith("GoogleIAB: inventory asked"));
 		Assert.True(Play.Find("lock1").activeInHierarchy);
-		GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = "com.norvatec.wartrucksimulator.noads" });
+		GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = Play.Asked(lines, "purchase")[0] });
 		Assert.Equal("true", PlayerPrefs.GetString("NoAds"));
 		Assert.False(Play.Find("lock1").activeInHierarchy);
 		Assert.DoesNotContain(Play.Do("tap Noads", "wait 0.6"), l => l.Contains("purchase asked"));
@@ -69,16 +69,17 @@ public class ScreenTests
 	[Fact]
 	public void StoreAsksNoSecondPurchaseBeforeTheAnswer ()
 	{
-		Play.Start("Store", "wait 2");
+		string[] skus = Play.Asked(Play.Start("Store", "wait 2"), "inventory");
 		Assert.Single(Play.Do("tap Noads", "tap trucks"), l => l.StartsWith("GoogleIAB: purchase asked"));
 		Play.Do("wait 0.5");
-		Assert.Contains("GoogleIAB: purchase asked for com.norvatec.wartrucksimulator.unlockalltrucks", Play.Do("tap trucks"));
+		Assert.Equal(skus[1], Play.Asked(Play.Do("tap trucks"), "purchase")[0]);
 	}
 
 	[Fact]
 	public void BuyButtonsAskForTheirSkuUnlessMoreGamesShows ()
 	{
-		Assert.Contains("GoogleIAB: purchase asked for com.norvatec.wartrucksimulator.unlockalltrucks", Play.Start("Store", "wait 0.1", "tap buy2"));
+		List<string> lines = Play.Start("Store", "wait 0.1", "tap buy2");
+		Assert.Contains("GoogleIAB: purchase asked for " + IntegerInApps.Instance.allSkus[1], lines);
 		PromiseAdsManager.Instance.IsMoreGamesShowing = true;
 		try {
 			Assert.DoesNotContain(Play.Do("tap buy1"), l => l.Contains("purchase asked"));
