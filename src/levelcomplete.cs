@@ -49,7 +49,7 @@ public class Levelcomplete : MonoBehaviour {
 	private Vector3 _titlePos = new Vector3(0.12f, 0.79f, 1);
 	private Vector3 _lvlconboxpos = new Vector3(0.01f, 0.079f, 1);
 	private Vector3 _homepos = new Vector3(0.88f, 0.75f, 1);
-	private Vector3 _retrypos = new Vector3(20f, 0.22f, 1);
+	private Vector3 _retrypos = new Vector3(0.2f, 0.22f, 1);
 	private Vector3 _mgamespos = new Vector3(0.652f, 0.22f, 1);
 	private Vector3 _nextpos = new Vector3(0.42f, 0.21f, 1);
 	private Vector3 _fbpos = new Vector3(0.525f, 0.35f, 1);
@@ -241,6 +241,7 @@ public class Levelcomplete : MonoBehaviour {
 		iTween.MoveTo(home.gameObject, iTween.Hash("z", _homepos.z, "x", _homepos.x, "y", _homepos.y, "time", 0.5, "delay", 1,  "easetype", "easeOutQuint" ));
 		iTween.MoveTo(whatsapp.gameObject,iTween.Hash("x", 0.87, "time",0.5,"delay",1,"easetype","easeOutQuint"));
 		iTween.MoveTo(retry.gameObject, iTween.Hash("z", _retrypos.z, "x", _retrypos.x, "y", _retrypos.y, "time", 0.75, "delay", 1,  "easetype", "easeOutQuint" ));
+		iTween.MoveTo(next.gameObject, iTween.Hash("z", _nextpos.z, "x", _nextpos.x, "y", _nextpos.y, "time", 0.75, "delay", 1,  "easetype", "easeOutQuint" ));
 		iTween.MoveTo(mgames.gameObject, iTween.Hash("z", _mgamespos.z, "x", _mgamespos.x, "y", _mgamespos.y, "time", 1, "delay", 1,  "easetype", "easeOutQuint" ));
 		iTween.MoveTo(fb.gameObject, iTween.Hash("x", _fbpos.x, "y", _fbpos.y, "time", 0.5, "delay", 1,  "easetype", "easeOutQuint" ));
 		iTween.MoveTo(lvlcompleteboard.gameObject, iTween.Hash("z", _lvlcomplBoardpos.z, "x", _lvlcomplBoardpos.x, "y", _lvlcomplBoardpos.y, "time", 0.5, "delay", 1,  "easetype", "easeOutQuint" ));

@@ -20,9 +20,9 @@ public class levelfail:MonoBehaviour
 	Vector3 _crashscalepos=new Vector3(0,0,1);
 	Vector3 _crashpos = new Vector3(-0.05f, -0.037f, 1);
 	Vector3 _lvlconboxpos = new Vector3(0.01f, 0.079f, 1);
-	Vector3 _homepos=new Vector3(20,0.18f,1);
-	Vector3 _retrypos=new Vector3(40,0.18f,5);
-	Vector3 _mgamespos=new Vector3(60,0.18f,5);
+	Vector3 _homepos=new Vector3(0.2f,0.18f,1);
+	Vector3 _retrypos=new Vector3(0.4f,0.18f,5);
+	Vector3 _mgamespos=new Vector3(0.6f,0.18f,5);
 	Vector3 _nextpos = new Vector3(0.44f, 0.075f, 1);
 	Vector3 _fbpos = new Vector3(0.15f, 0.01f, 1);
 	Vector3 _lvlcomtxtpos = new Vector3(0.15f, 0.4f, 1);

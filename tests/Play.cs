@@ -52,6 +52,13 @@ static class Play
 		return Scenes.Named(name);
 	}
 
+	// Whether GUITexture NAME lies wholly on the screen, where a player can tap it.
+	public static bool OnScreen (string name)
+	{
+		Rect r = Find(name).guiTexture.GetScreenRect();
+		return r.x >= 0 && r.y >= 0 && r.x + r.width <= Screen.width && r.y + r.height <= Screen.height;
+	}
+
 	public static JControlledCar Truck { get { return GameObject.Find("truck3(Clone)").GetComponent<JControlledCar>(); } }
 
 	public static WheelCollider Wheel (string name)

@@ -113,11 +113,14 @@ public class ScreenTests
 		Play.Do("wait 1.5");
 		Assert.True(Play.Drawn("Silver"));
 		Assert.Equal(0.6f, Play.Find("medalsilver").transform.position.x, 3);
+		Assert.True(Play.OnScreen("nextlevel"));
 		Assert.Contains("dialog: Rate Us / Enjoy Our Game? [Rate It Now] [Remind Me Later!] [No Thanks!]", Play.Do("tap whatsapp"));
 		Play.Do("tap nextlevel");
 		Assert.Equal("TruckSelection", Application.loadedLevelName);
 		Assert.Equal("Level5", selectlevel.kklevelname);
-		Assert.Equal(new[] { "scene Loading", "scene Level4" }, Play.Start("levelcomplete", "wait 2", "tap retry").FindAll(l => l.StartsWith("scene")));
+		Play.Start("levelcomplete", "wait 2");
+		Assert.True(Play.OnScreen("retry"));
+		Assert.Equal(new[] { "scene Loading", "scene Level4" }, Play.Do("tap retry").FindAll(l => l.StartsWith("scene")));
 		Play.Start("levelcomplete", "wait 2", "tap home");
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
@@ -141,7 +144,8 @@ public class ScreenTests
 	public void LevelFailOffersHomeAndRetry ()
 	{
 		JControlledCar.currentlevel = 2;
-		Assert.Contains("ad asked for LEVEL_FAIL (no ad shown)", Play.Start("levelfail", "wait 3"));
+		Assert.Contains("ad asked for LEVEL_FAIL (no ad shown)", Play.Start("levelfail", "wait 3.5"));
+		Assert.True(Play.OnScreen("home") && Play.OnScreen("replay") && Play.OnScreen("mgames"));
 		Assert.Equal(new[] { "scene Loading", "scene LEVEL2" }, Play.Do("tap replay").FindAll(l => l.StartsWith("scene")));
 		Play.Start("levelfail", "wait 3", "tap home");
 		Assert.Equal("Menu", Application.loadedLevelName);
