@@ -7,8 +7,8 @@ public class elephantmove : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// This starts a loop: moveIn and moveOut schedule each other every half second until
-		// CancelInvoke or destruction.
+		// This starts a loop: moveIn and moveOut schedule each other once each tween has ended
+		// (0.5 s delay plus 3 s), until CancelInvoke or destruction.
 		moveOut();
 		
 	}
@@ -22,14 +22,14 @@ public class elephantmove : MonoBehaviour
 	
 	public void moveIn()
 	{
-		Invoke("moveOut",0.5f);
+		Invoke("moveOut",3.5f);
 		//move gameObject to the left
 		iTween.MoveTo(chopper, iTween.Hash("x",-12,"y",7, "time", 3, "delay", 0.5, "islocal",true, "easeType", "spring"));
 	}
 
 	public void moveOut()
 	{
-		Invoke("moveIn",0.5f);
+		Invoke("moveIn",3.5f);
 		//move gameObject to the right
 		iTween.MoveTo(chopper, iTween.Hash("x",14, "y",15, "time", 3, "delay", 0.5, "islocal",true, "easeType", "spring"));
 	}

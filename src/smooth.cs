@@ -120,7 +120,7 @@ public class smooth: MonoBehaviour {
 		displayMinutes = Mathf.Abs(roundedRestSeconds / 60);		
 		text = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
 		// Label is 100 px wide ending at screen centre, 1/20 down.
-		GUI.Label(new Rect(Screen.width/2 - 100, Screen.height/20, 100, 50), text);
+		GUI.Label(new Rect(Screen.width/2 - 100, Screen.height/20, 100, 50), text, myStyle);
 	}
 	
 	public static void ResetTimer()

@@ -185,12 +185,12 @@ public class ScreenTests
 		player.position = player.position + new Vector3(100, 0, 0);
 		Play.Do("wait 2");
 		Assert.True(camera.position.x > before + 50);
-		Play.Start("Menu", "wait 1");
+		Play.Start("Menu", "wait 3.6");
 		Transform chopper = Play.Find("chopper").transform;
 		float right = chopper.localPosition.x;
-		Play.Do("wait 0.5");
+		Play.Do("wait 3.5");
 		float left = chopper.localPosition.x;
-		Play.Do("wait 0.5");
+		Play.Do("wait 3.5");
 		Assert.True(left < right && chopper.localPosition.x > left);
 	}
 }
