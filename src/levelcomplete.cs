@@ -299,7 +299,7 @@ public class Levelcomplete : MonoBehaviour {
 		// GetScreenRect returns.
 		if(Input.GetMouseButtonDown(0))
 		{
-			MovementControl(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
+			MovementControl(Input.mousePosition);
 		}
 		
 		float Tmr = 2;

@@ -37,8 +37,8 @@ public class newsmoothfollow: MonoBehaviour
 		ResetTimer();
 		// The driver overlay is stretched to the full screen in pixels and hidden until view 2 is
 		// chosen.
-		drivertex = GameObject.Find("driver").guiTexture as GUITexture;
-		drivertex.pixelInset = new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height);
+		drivertex = GameObject.Find("driver").guiTexture;
+		drivertex.pixelInset = new Rect(0.0f, 0.0f, Screen.width, Screen.height);
 		drivertex.gameObject.SetActive(false);
 		playerpos = GameObject.Find("Playerpos");
 		selectedtruck = selectedBikeData.selectedbike;

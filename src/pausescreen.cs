@@ -65,7 +65,7 @@ public class pausescreen : MonoBehaviour {
 		playareabtns = GameObject.Find("NewPlayareabtns");
 			levelName = Application.loadedLevelName;
 
-		resetBtn = GameObject.Find("retry").guiTexture as GUITexture;
+		resetBtn = GameObject.Find("retry").guiTexture;
 		// Runs for each element in turn because it overwrites shared fields; the rect must be
 		// built before the next call.
 		buttoncalculations(resetBtn.gameObject.guiTexture.pixelInset.width, resetBtn.gameObject.guiTexture.pixelInset.height, 1280, 480); 
@@ -74,31 +74,31 @@ public class pausescreen : MonoBehaviour {
 		                               (Screen.width/ydashval), (Screen.width/zval));
 
 
-			mGamesBtn = GameObject.Find("mgames").guiTexture as GUITexture;
+			mGamesBtn = GameObject.Find("mgames").guiTexture;
 		buttoncalculations(mGamesBtn.gameObject.guiTexture.pixelInset.width, mGamesBtn.gameObject.guiTexture.pixelInset.height, 1280, 480); 
 			mGamesBtn.pixelInset = new Rect((Screen.width/1.68f), (Screen.width/5.1f), 
 			              (Screen.width/ydashval), (Screen.width/zval));
 
 
-			homeBtn = GameObject.Find("home").guiTexture as GUITexture;
+			homeBtn = GameObject.Find("home").guiTexture;
 			buttoncalculations(homeBtn.gameObject.guiTexture.pixelInset.width, homeBtn.gameObject.guiTexture.pixelInset.height, 1280, 480); 
 			homeBtn.pixelInset = new Rect((Screen.width/4.52f), (Screen.width/5.1f), 
 			              (Screen.width/ydashval), (Screen.width/zval));
 		
 		
-			closeBtn = GameObject.Find("close").guiTexture as GUITexture;
+			closeBtn = GameObject.Find("close").guiTexture;
 
 		buttoncalculations(closeBtn.gameObject.guiTexture.pixelInset.width, closeBtn.gameObject.guiTexture.pixelInset.height, 1280, 480); 
 			closeBtn.pixelInset = new Rect((Screen.width/1.34f), (Screen.width/2.25f), 
 			                               (Screen.width/ydashval), (Screen.width/zval));
 		
-			pausetitle = GameObject.Find("pause_title").guiTexture as GUITexture;
+			pausetitle = GameObject.Find("pause_title").guiTexture;
 		buttoncalculations(pausetitle.gameObject.guiTexture.pixelInset.width, pausetitle.gameObject.guiTexture.pixelInset.height, 1280, 480); 
 		pausetitle.pixelInset = new Rect((Screen.width/2.6f), (Screen.width/2.21f), 
 		                                 (Screen.width/ydashval), (Screen.width/zval));
 
 
-			maintitle = GameObject.Find("main_title").guiTexture as GUITexture;
+			maintitle = GameObject.Find("main_title").guiTexture;
 		buttoncalculations(maintitle.gameObject.guiTexture.pixelInset.width, maintitle.gameObject.guiTexture.pixelInset.height, 1280, 480); 
 		maintitle.pixelInset = new Rect((Screen.width/3.7f), (Screen.width/4.0f), 
 		                                (Screen.width/ydashval), (Screen.width/zval));

@@ -62,13 +62,13 @@ public class settingsnew : MonoBehaviour {
 		iTween.MoveTo(moregamesbtn, iTween.Hash("y", -0.91, "time", 1, "delay", .7, "islocal", true, "easeType", "spring"));
 		
 		
-		background = GameObject.Find("BG").guiTexture as GUITexture;
+		background = GameObject.Find("BG").guiTexture;
 		buttoncalculations(background.gameObject.guiTexture.pixelInset.width, background.gameObject.guiTexture.pixelInset.height, 
 		                   1280, 480);
 		background.pixelInset = new Rect(0, 0,
 		                                 Screen.width/ydashval, Screen.width/zval);
 
-		title = GameObject.Find("title").guiTexture as GUITexture;
+		title = GameObject.Find("title").guiTexture;
 		// Each texture is placed at its off-screen start before sizing, so the tweens below can
 		// start from there.
 		title.transform.position = _inittitlePos;
@@ -77,28 +77,28 @@ public class settingsnew : MonoBehaviour {
 		title.pixelInset = new Rect(0, 0,
 		                            Screen.width/ydashval, Screen.width/zval);
 		
-			mute = GameObject.Find("mute").guiTexture as GUITexture;
+			mute = GameObject.Find("mute").guiTexture;
 			mute.transform.position = _initmutepos;
 			buttoncalculations(mute.gameObject.guiTexture.pixelInset.width, mute.gameObject.guiTexture.pixelInset.height, 
 			                   1180, 1000);
 			mute.pixelInset = new Rect(0, 0,
 			                           Screen.width/ydashval, Screen.width/zval);
 
-			home = GameObject.Find("home").guiTexture as GUITexture;
+			home = GameObject.Find("home").guiTexture;
 		home.transform.position = _inithomepos;
 		buttoncalculations(home.gameObject.guiTexture.pixelInset.width, home.gameObject.guiTexture.pixelInset.height, 
 		                   1300, 480);
 		home.pixelInset = new Rect(0, 0,
 		                           Screen.width/ydashval, Screen.width/zval);
 		
-			facebook = GameObject.Find("fb").guiTexture as GUITexture;
+			facebook = GameObject.Find("fb").guiTexture;
 		facebook.transform.position = _initfbpos;
 		buttoncalculations(facebook.gameObject.guiTexture.pixelInset.width, facebook.gameObject.guiTexture.pixelInset.height, 
 		                   1280, 480); 
 		facebook.pixelInset = new Rect(0, 0,
 		                               Screen.width/ydashval, Screen.width/zval);
 
-			mgames = GameObject.Find("mgames").guiTexture as GUITexture;
+			mgames = GameObject.Find("mgames").guiTexture;
 		mgames.transform.position = _initmgpos;
 
 		buttoncalculations(mgames.gameObject.guiTexture.pixelInset.width, mgames.gameObject.guiTexture.pixelInset.height, 
@@ -106,7 +106,7 @@ public class settingsnew : MonoBehaviour {
 		mgames.pixelInset = new Rect(0, 0,
 		                             Screen.width/ydashval, Screen.width/zval);
 		
-		gplus = GameObject.Find("gplus").guiTexture as GUITexture;
+		gplus = GameObject.Find("gplus").guiTexture;
 			gplus.transform.position = _initgpluspos;
 		// Google+ is sized directly as 1/13 by 1/14 of screen width instead of from its texture.
 		gplus.pixelInset = new Rect(0, 0, 
