@@ -108,8 +108,7 @@ public class JControlledCar : JCar {
 		levelname = Application.loadedLevelName;
 		// The level number is whatever follows the first five characters of the scene name.
 		// int.Parse throws if that part is not an integer.
-		string levelnum = levelname.Substring(5);
-		currentlevel = int.Parse (levelnum);
+		currentlevel = int.Parse (levelname.Substring(5));
 		if (currentlevel == 1) {
 			HelpPop= GameObject.Find ("helpPop");
 			HelpPop.guiTexture.pixelInset = new Rect (Screen.width / 9, Screen.height / 7, Screen.width / 4, Screen.width / 8);

@@ -144,13 +144,11 @@ public class newsmoothfollow: MonoBehaviour
 		// On a blast the script disables itself, freezing the camera, and slows time to half speed
 		// for the crash.
 		if(Drag2.truckblast){
-			script = GetComponent<newsmoothfollow>();
-			script.enabled= false;
+			enabled= false;
 			StartCoroutine(waitforslow(2));
 		}
 	}
 	
-	private newsmoothfollow script;
 	/// <summary>
 	/// WaitForSeconds runs on scaled time, so at timeScale 0.5 the 2 s wait lasts about 4 real
 	/// seconds.
@@ -281,8 +279,7 @@ public class newsmoothfollow: MonoBehaviour
 		var displaySeconds = Mathf.Abs(tottim % 60);
 		var displayMinutes = Mathf.Abs(tottim / 60);
 		
-		var timestring = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
-		return timestring;
+		return string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
 	}
 	
 	public static void ResetTimer()
