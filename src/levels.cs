@@ -2,7 +2,7 @@ using UnityEngine;
 using System.IO.IsolatedStorage;
 
 /// <summary>
-/// Level picker. Level 1 always loads; each other level is gated on levelcompletecheck1.
+/// Level picker. Level 1 always loads; each other level is gated on levelsunlocked.
 /// </summary>
 public class levels:MonoBehaviour {
 	
@@ -10,11 +10,11 @@ public class levels:MonoBehaviour {
 	/// <summary>
 	/// The unlocked count that the result screens save, read when the picker starts.
 	/// </summary>
-	int levelcompletecheck1;
+	int levelsunlocked;
 	// Use this for initialization
 
 	void Start () {
-		levelcompletecheck1 = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
+		levelsunlocked = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked);
 		
 	}
 
@@ -49,52 +49,52 @@ public class levels:MonoBehaviour {
 		
 		if (GUI.Button(button2, "LEVEL 2"))
 		{
-			// For integers this is the same as levelcompletecheck1 >= 2. A value of 4 opens levels
+			// For integers this is the same as levelsunlocked >= 2. A value of 4 opens levels
 			// 1 to 4.
-			if(levelcompletecheck1 >1||levelcompletecheck1 ==2)
+			if(levelsunlocked >1||levelsunlocked ==2)
 			Application.LoadLevel("LEVEL2");
 		}
 		if (GUI.Button(button3, "LEVEL 3"))
 		{
-			if(levelcompletecheck1 >2||levelcompletecheck1 ==3)
+			if(levelsunlocked >2||levelsunlocked ==3)
 			Application.LoadLevel("LEVEL3");
 
 		}
 		if (GUI.Button(button4, "LEVEL 4"))
 		{
-			if(levelcompletecheck1 >3||levelcompletecheck1 ==4)
+			if(levelsunlocked >3||levelsunlocked ==4)
 			Application.LoadLevel("LEVEL4");
 			
 		}
 		if (GUI.Button(button5, "LEVEL 5"))
 		{
-			if(levelcompletecheck1 >4||levelcompletecheck1 ==5)
+			if(levelsunlocked >4||levelsunlocked ==5)
 			Application.LoadLevel("LEVEL5");
 		}
 		if (GUI.Button(button6, "LEVEL 6"))
 		{
-			if(levelcompletecheck1 >5||levelcompletecheck1 ==6)
+			if(levelsunlocked >5||levelsunlocked ==6)
 			Application.LoadLevel("LEVEL6");
 		}
 		if (GUI.Button(button7, "LEVEL 7"))
 		{
-			if(levelcompletecheck1 >6||levelcompletecheck1 ==7)
+			if(levelsunlocked >6||levelsunlocked ==7)
 			Application.LoadLevel("LEVEL7");
 			
 		}
 		if (GUI.Button(button8, "LEVEL 8"))
 		{
-			if(levelcompletecheck1 >7||levelcompletecheck1 ==8)
+			if(levelsunlocked >7||levelsunlocked ==8)
 			Application.LoadLevel("LEVEL8");
 		}
 		if (GUI.Button(button9, "LEVEL 9"))
 		{
-			if(levelcompletecheck1 >8||levelcompletecheck1 ==9)
+			if(levelsunlocked >8||levelsunlocked ==9)
 			Application.LoadLevel("LEVEL9");
 		}
 		if (GUI.Button(button10, "LEVEL 10"))
 		{
-			if(levelcompletecheck1 >9||levelcompletecheck1 ==10)
+			if(levelsunlocked >9||levelsunlocked ==10)
 			Application.LoadLevel("LEVEL10");
 		}
 	}
