@@ -351,7 +351,7 @@ public class Store : MonoBehaviour
 		this.checkLocks();
 	}
 
-	private void purchaseFailedEvent(string error, int ttt)
+	private void purchaseFailedEvent(string error, int response)
 	{
 		this.onTimeclick = false;
 		string[] skus = new string[]
