@@ -130,15 +130,15 @@ public class newsmoothfollow: MonoBehaviour
 		var newPosition = Player1.position+relCameraPos;
 		var defaultPos = Player1.position+Vector3.up*relCameraPosMag;
 		
-		var persistedPos =new Vector3[]{newPosition,
+		var checkPositions =new Vector3[]{newPosition,
 			Vector3.Lerp(newPosition,defaultPos,0.25f),
 			
 			Vector3.Lerp(newPosition,defaultPos,0.5f),
 			
 			Vector3.Lerp(newPosition,defaultPos,0.75f),defaultPos};
-		for (int i = 0; i < persistedPos.Length; i++)
+		for (int i = 0; i < checkPositions.Length; i++)
 		{
-			if ( ViewingPosCheck (persistedPos[i])  ) 
+			if ( ViewingPosCheck (checkPositions[i])  ) 
 				break;
 		}
 		// On a blast the script disables itself, freezing the camera, and slows time to half speed

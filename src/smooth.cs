@@ -56,15 +56,15 @@ public class smooth: MonoBehaviour {
 		var newPosition = player.position+relCameraPos;
 		var defaultPos = player.position+Vector3.up*relCameraPosMag;
 		
-		var persistedPos =new Vector3[]{newPosition,
+		var checkPositions =new Vector3[]{newPosition,
 			Vector3.Lerp(newPosition,defaultPos,0.25f),
 			
 			Vector3.Lerp(newPosition,defaultPos,0.5f),
 			
 			Vector3.Lerp(newPosition,defaultPos,0.75f),defaultPos};
-		for (int i = 0; i < persistedPos.Length; i++)
+		for (int i = 0; i < checkPositions.Length; i++)
 		{
-			if ( ViewingPosCheck (persistedPos[i])  ) 
+			if ( ViewingPosCheck (checkPositions[i])  ) 
 				break;
 		}
 		
