@@ -179,7 +179,7 @@ public class JControlledCar : JCar {
 		ispark = changetexture.park;
 		
 		timeseconds = -(newsmoothfollow.roundedRestSeconds);
-		float dgas = 0;
+		float steer = 0;
 		float gas = 0;
 		// Forward gas is negative and reverse gas is positive. Accelerate overrides brake.
 		if (isaccelarate) { 
@@ -195,7 +195,7 @@ public class JControlledCar : JCar {
 		}
 		// Steering is clamped to ±100 and mapped to about ±0.667 with the sign flipped. For
 		// example, 75 becomes -0.5.
-		dgas = - (Mathf.Clamp(steeringangle, -100,100)/150);
+		steer = - (Mathf.Clamp(steeringangle, -100,100)/150);
 		// At most one shift happens per frame because of the else-if chain. Negative gas in gear 1
 		// drops to gear 0, and positive gas in gear 0 shifts up.
 		if (automatic && CurrentGear == 1 && gas < 0)
@@ -214,7 +214,7 @@ public class JControlledCar : JCar {
 		// In gear 0 the gas sign is inverted before it reaches the motor.
 		if (automatic && CurrentGear == 0) gas = -gas;
 		
-		HandleMotor(dgas,gas);
+		HandleMotor(steer,gas);
 
 ////////////////// FOR PAUSE
 		if (Input.GetMouseButtonDown (0))
@@ -321,17 +321,17 @@ public class JControlledCar : JCar {
 
 	private GUITexture timepatch;
 	
-	void OnTriggerEnter(Collider cold)
+	void OnTriggerEnter(Collider other)
 	{
-		if (cold.gameObject.name == ("Cube1")) {
+		if (other.gameObject.name == ("Cube1")) {
 			cube1Hit=true;
 			print ("tempCount" + tempCount);
 		}
-		if (cold.gameObject.name == ("Cube2")) {
+		if (other.gameObject.name == ("Cube2")) {
 			cube2Hit=true;
 			print ("tempCount" + tempCount);
 		}
-		if (cold.gameObject.name == ("Cube3")) {
+		if (other.gameObject.name == ("Cube3")) {
 			cube3Hit=true;
 			print ("tempCount" + tempCount);
 		}
@@ -412,14 +412,14 @@ public class JControlledCar : JCar {
 	private GUIStyle startBtnStyle;
 	private Texture2D startBtnTex;
 	void  OnGUI (){
-		GUIStyle camvieww=new GUIStyle();
-		camvieww.padding=new RectOffset()
+		GUIStyle buttonStyle=new GUIStyle();
+		buttonStyle.padding=new RectOffset()
 		{
 			left=0,right=0,top = 0,bottom=0
 		};
 		
 		if (disableLoadDrag) {
-			if (GUI.Button (new Rect (Screen.width / 90, Screen.height / 50, Screen.width / 8, Screen.height / 10), camsymbol,camvieww)) {
+			if (GUI.Button (new Rect (Screen.width / 90, Screen.height / 50, Screen.width / 8, Screen.height / 10), camsymbol,buttonStyle)) {
 				
 				// Cycles camview through 1, 2, 3.
 				if (camview <3) {
@@ -439,7 +439,7 @@ public class JControlledCar : JCar {
 				if (!Drag2.onbase) {
 					// Shown only after dragging has stopped, the loads check has passed and the
 					// load is off the base.
-					if (GUI.Button (new Rect (Screen.width /1.3f, Screen.height/1.13f, Screen.width /5, Screen.height /3), startBtnTex,camvieww)) {
+					if (GUI.Button (new Rect (Screen.width /1.3f, Screen.height/1.13f, Screen.width /5, Screen.height /3), startBtnTex,buttonStyle)) {
 						multitouch.controls.SetActive(true);
 						rigidbody.isKinematic=false;
 						
